@@ -221,7 +221,7 @@ public class MainWindow : WindowBase
 		// callback listener is added each time the window activates.
 		if (Player.Instance.IsFinishAllGuide == 1 && Singleton<SDkManager>.Instance.GetAdsConfig() > 0)
         {
-            Messenger.AddListener<string, string>(MessengerEventDef.AdsCallback, adsCallback, false, 8);
+            Messenger.AddListener<string, string>(MessengerEventDef.AdsCallBack, adsCallback, false, 8);
 			isShowAds = true;
 			Debug.LogError ("start show ads " + adsName);
 			Singleton<SDkManager>.Instance.ShowAds (adsName);
@@ -237,14 +237,14 @@ public class MainWindow : WindowBase
 		{
             BackInit();
             ScreenAdapter.Instance.ChangeAdsBottom(Bottom);
-            Messenger.RemoveListener<string, string>(MessengerEventDef.AdsCallback, adsCallback);
+            Messenger.RemoveListener<string, string>(MessengerEventDef.AdsCallBack, adsCallback);
         }
     }
 
 	private void CloseAds()
     {
 		BackInit ();
-		Messenger.RemoveListener<string, string>(MessengerEventDef.AdsCallback, adsCallback);
+		Messenger.RemoveListener<string, string>(MessengerEventDef.AdsCallBack, adsCallback);
 
 		Singleton<SDkManager>.Instance.hideWithScene (adsName);
         isShowAds = false;

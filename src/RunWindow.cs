@@ -1014,7 +1014,7 @@ public class RunWindow : WindowBase
         
         // One 50002 award plus one 50001 award for each chest collected. When the award window
         // closes, ReturnOnCallback ends the run.
-        for(int i = 0; i < GameCoreSceneLoad.instance.BaoXiangSum; i++)
+        for(int i = 0; i < GameCoreSceneLoad.Instance.BaoXiangSum; i++)
         {
             AwardsList.Add(50001);
         }

@@ -60,7 +60,7 @@ public class SDKHandler : MonoBehaviour
         {
             if (count > 0)
             {
-                Messenger.Broadcast<bool>(MessengerEventDef.FeedBackState, true);
+                Messenger.Broadcast<bool>(MessengerEventDef.CallDot, true);
             }
         }
     }

@@ -1,0 +1,6 @@
+public enum AchieveType
+{
+	CHARGE,
+	START_FLY,
+	WECHAT_SHARE
+}

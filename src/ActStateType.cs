@@ -1,0 +1,8 @@
+public enum ActStateType
+{
+	Idle,
+	Run,
+	Artillery,
+	DeadSprint,
+	FallBack
+}

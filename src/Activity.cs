@@ -1,0 +1,6 @@
+public class Activity
+{
+	public ActivityTable Table;
+	public int Collect;
+	public bool IsOpened;
+}

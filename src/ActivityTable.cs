@@ -1,0 +1,5 @@
+public class ActivityTable : TableBaseData
+{
+	/// <summary>How many to collect.</summary>
+	public int itemNum;
+}

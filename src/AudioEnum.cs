@@ -1,0 +1,4 @@
+public enum AudioEnum
+{
+	DOUBLE_GOLD
+}

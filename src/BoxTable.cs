@@ -1,0 +1,5 @@
+public class BoxTable : TableBaseData
+{
+	public int itemId;
+	public int itemNum;
+}

@@ -1,0 +1,5 @@
+public class GiftBag
+{
+	public GiftBagTable Table;
+	public bool IsBought;
+}

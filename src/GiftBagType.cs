@@ -1,0 +1,10 @@
+public enum GiftBagType
+{
+	NONE,
+	XINSHOU,
+	ALLCHARACTERS,
+	YUEKA,
+	DAOJU,
+	JINBI,
+	ZUANSHI
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A platform's SDK bridge, implemented by AndroidSDK and by SDkManager.
+/// </summary>
+public interface IPlatformSDK
+{
+}

@@ -1,0 +1,5 @@
+public enum MoneyType
+{
+	Gold = 1,
+	Zuan = 2
+}

@@ -1,0 +1,7 @@
+public class ShopItemTable : TableBaseData
+{
+	public int itemId;
+	public int price;
+	/// <summary>A MoneyType.</summary>
+	public int costType;
+}

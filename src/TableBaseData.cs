@@ -1,0 +1,4 @@
+public class TableBaseData
+{
+	public int id;
+}

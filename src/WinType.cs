@@ -1,0 +1,14 @@
+public enum WinType
+{
+	TASK,
+	ACHIEVE,
+	ACTIVITY,
+	GIFTBAG,
+	RANK,
+	ROLE,
+	PET,
+	SHOP,
+	GOLD,
+	DIAMOND,
+	SETTING
+}
