@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -64,11 +65,64 @@ static class World
 		PlayerPrefs.SetInt("GuideStep", guideStep);
 		new GameObject("GameCore").AddComponent<GameCoreSceneLoad>();
 		Host.Advance(0.02f);
-		return (MainWindow)WindowManager.ActiveWindow;
+		return GameObject.Find("MainWindow").GetComponent<MainWindow>();
 	}
 
 	public static T Field<T>(object target, string name)
 	{
 		return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
+	}
+
+	/// <summary>A player past the guide, with the first-open gift popup closed: the main menu on top.</summary>
+	public static MainWindow Menu(RuntimePlatform platform = RuntimePlatform.LinuxPlayer)
+	{
+		MainWindow main = Start(platform, 20);
+		WindowManager.CloseWindow(WindowManager.ActiveWindow);
+		return main;
+	}
+
+	/// <summary>A run started from the main menu's start button.</summary>
+	public static RunWindow Run(RuntimePlatform platform = RuntimePlatform.LinuxPlayer)
+	{
+		Menu(platform).StartGame();
+		return (RunWindow)WindowManager.ActiveWindow;
+	}
+
+	/// <summary>What the game logs while the action runs.</summary>
+	public static string Log(Action action)
+	{
+		TextWriter console = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		try
+		{
+			action();
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		return log.ToString();
+	}
+
+	public static void Click(GameObject button)
+	{
+		button.SendMessage("OnClick");
+	}
+
+	public static int Gold
+	{
+		get { return ItemDataManager.Instance.GetPlayerMoneyNum(MoneyType.Gold); }
+	}
+
+	public static int Diamonds
+	{
+		get { return ItemDataManager.Instance.GetPlayerMoneyNum(MoneyType.Zuan); }
+	}
+
+	public static object[] Top(int id)
+	{
+		Assert.Equal(id, WindowManager.ActiveWindow.WindowID);
+		return WindowManager.ActiveWindow.Args;
 	}
 }
