@@ -84,7 +84,12 @@ static class World
 	/// <summary>A run started from the main menu's start button.</summary>
 	public static RunWindow Run(RuntimePlatform platform = RuntimePlatform.LinuxPlayer)
 	{
-		Menu(platform).StartGame();
+		return Run(Menu(platform));
+	}
+
+	public static RunWindow Run(MainWindow main)
+	{
+		main.StartGame();
 		return (RunWindow)WindowManager.ActiveWindow;
 	}
 
