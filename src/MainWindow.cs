@@ -494,7 +494,6 @@ public class MainWindow : WindowBase
         {
             RadioAds.SetActive(false);
             GBJuese.SetActive(tmpGBC != GiftBagType.NONE);
-            GBJuese.SetActive(true);
         }
 		GBJieRi.SetActive (false);
 		GBDaoJu.SetActive(true);

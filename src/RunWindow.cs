@@ -459,6 +459,7 @@ public class RunWindow : WindowBase
         SkillItems.transform.localPosition = new Vector3(230, -233, 0);
         SkillSprite.color = Color.white;
         SkillItems.SetActive(false);
+        SkillID = 0;
         int roleid = Player.Instance.CurHero.RoleID;
         RoleTable roletable = TableManager.GetTableData(30002, roleid) as RoleTable;
         if (roletable != null && roletable.Skill1 > 0)
@@ -607,6 +608,7 @@ public class RunWindow : WindowBase
         CanSkillRevive = true;
         CloseAllItems();
         SkillItems.SetActive(false);
+        CancelInvoke("SkillCoolDown");
         GoldMultiple = 1;
         GoldSprite.spriteName = GetGoldMultipleSprite(GoldMultiple);
         // Same key copy as in OnOpen: icons are destroyed using a copy of the keys, not while

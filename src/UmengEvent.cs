@@ -81,5 +81,5 @@ public static class UmengEvent
 
 	public static string use_Score_double = "use_Score_double";
 
-    public static string EnterShop = " EnterShop";
+    public static string EnterShop = "EnterShop";
 }

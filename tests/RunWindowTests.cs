@@ -248,6 +248,16 @@ public class RunWindowTests
 		Messenger.Broadcast(303);
 		Host.Advance(3.1f);
 		World.Top(4002);
+
+		// A hero with no shown skill keeps no revive from the hero before.
+		WindowManager.CloseWindow(WindowManager.ActiveWindow);
+		WindowManager.CloseWindow(run);
+		Player.Instance.CurHero.RoleID = 3;
+		run = World.Run(main);
+		Assert.False(run.SkillItems.activeSelf);
+		Messenger.Broadcast(303);
+		Host.Advance(3.1f);
+		World.Top(4002);
 	}
 
 	[Fact]
