@@ -10,6 +10,5 @@ public static class MessengerEventDef
 	public const int UpdateSystemState = 104;
 	public const int CallDot = 106;
 	public const int PayCallBack = 107;
-	// RunWindow listens for the same SDK ad callback on the literal 119.
 	public const int AdsCallBack = 119;
 }

@@ -226,7 +226,7 @@ public class RunWindow : WindowBase
     {
         if (sceneName == adsName)
         {
-            Messenger.RemoveListener<string, string>(119, AdsBack);
+            Messenger.RemoveListener<string, string>(MessengerEventDef.AdsCallBack, AdsBack);
         }
     }
 
@@ -422,7 +422,7 @@ public class RunWindow : WindowBase
     { 
         Singleton<SDkManager>.Instance.hideWithScene(adsName);
         isShowAds = false;
-        Messenger.RemoveListener<string, string>(119, AdsBack);
+        Messenger.RemoveListener<string, string>(MessengerEventDef.AdsCallBack, AdsBack);
     }
 
     public override void OnActive()
@@ -432,7 +432,7 @@ public class RunWindow : WindowBase
         // is static and stops the same banner being requested twice.
         if (Player.Instance.IsFinishAllGuide == 1 && Singleton<SDkManager>.Instance.GetAdsConfig() > 0 &&!isShowAds)
         {
-            Messenger.AddListener<string, string>(119, AdsBack, false);
+            Messenger.AddListener<string, string>(MessengerEventDef.AdsCallBack, AdsBack, false);
             isShowAds = true;
             Singleton<SDkManager>.Instance.ShowAds(adsName);
         }
