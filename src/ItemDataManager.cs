@@ -40,8 +40,7 @@ public class ItemDataManager
 	//进游戏后方便调用的获得玩家金币、钻石数量的方法
 	public int GetPlayerMoneyNum(int type)
 	{
-		MoneyType Type = (MoneyType)type;
-		return GetPlayerMoneyNum(Type);
+		return GetPlayerMoneyNum((MoneyType)type);
 	}
 
 	/// <summary>
@@ -64,8 +63,7 @@ public class ItemDataManager
 	//进游戏后方便调用的改变玩家金币、钻石数量的方法
 	public void UpdatePlayerMoney(int type,int num)
 	{
-		MoneyType Type = (MoneyType)type;
-		UpdatePlayerMoney (Type, num);
+		UpdatePlayerMoney ((MoneyType)type, num);
 	}
 	
 	/// <summary>
@@ -215,8 +213,7 @@ public class ItemDataManager
 				{
 					DataEncrypt.Zuan = tmpData[i].ItemCount;
 				}
-				CommonItem tmpItem = ItemFactory.CreatItemByID(tmpData[i].ItemID,tmpData[i].ItemCount);
-				CommonItemlist.Add(tmpItem);
+				CommonItemlist.Add(ItemFactory.CreatItemByID(tmpData[i].ItemID,tmpData[i].ItemCount));
 			}
 		}
 		else

@@ -7,8 +7,7 @@ public class ItemFactory
 	//根据id创建相应的道具
 	public static CommonItem CreatItemByID(int id,int num = 1)
 	{
-		CommonItem tmpItem = new CommonItem (id, num);
-		return tmpItem;
+		return new CommonItem (id, num);
 	}
 
 	/// <summary>

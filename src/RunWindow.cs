@@ -519,7 +519,7 @@ public class RunWindow : WindowBase
     {
         SkillRotateSprite.transform.Rotate(Vector3.forward, 60);
         SkillCDTime--;
-        SkillCDSprite.fillAmount = (float)SkillCDTime / (float)SkillMaxTime;
+        SkillCDSprite.fillAmount = (float)SkillCDTime / SkillMaxTime;
         SkillCDLabel.text = SkillCDTime.ToString();
         if (SkillCDTime <= 0)
         {
